@@ -87,6 +87,9 @@ namespace SubClassTextBoxMouseUpTester.Tests
             return label.Text;
         }
 
+        /// <summary>
+        /// Runs xdotool, which moves and presses the real mouse
+        /// </summary>
         static void Xdotool(string arguments)
         {
             Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }).WaitForExit();
