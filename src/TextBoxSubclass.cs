@@ -83,7 +83,7 @@ namespace SubClassTextBoxMouseUpTester
                         this.MouseDown(this.textBox,
                             new System.Windows.Forms.MouseEventArgs(
                             System.Windows.Forms.MouseButtons.Left,
-                            0, loword, hiword, 0));
+                            0, (short)loword, (short)hiword, 0));
                     }
                 }
             }
@@ -102,7 +102,7 @@ namespace SubClassTextBoxMouseUpTester
                         this.MouseUp(this.textBox,
                             new System.Windows.Forms.MouseEventArgs(
                             System.Windows.Forms.MouseButtons.Left,
-                            0, loword, hiword, 0));
+                            0, (short)loword, (short)hiword, 0));
                     }
                 }
             }

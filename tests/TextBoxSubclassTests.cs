@@ -22,9 +22,9 @@ namespace SubClassTextBoxMouseUpTester.Tests
         {
             public Hook(TextBox textBox, Control parent) : base(textBox, parent) { }
 
-            public void Send(IntPtr hWnd, int msg)
+            public void Send(IntPtr hWnd, int msg, int lParam = 0x00320014)
             {
-                Message m = Message.Create(hWnd, msg, IntPtr.Zero, (IntPtr)0x00320014);
+                Message m = Message.Create(hWnd, msg, IntPtr.Zero, (IntPtr)lParam);
                 this.WndProc(ref m);
             }
         }
@@ -49,7 +49,9 @@ namespace SubClassTextBoxMouseUpTester.Tests
                 Assert.Empty(seen);
                 hook.Send(textBox.Handle, 0x201);
                 hook.Send(textBox.Handle, 0x202);
-                Assert.Equal(new[] { "Down 20,50 True", "Up 20,50 True" }, seen);
+                // A release dragged out left of and above the box, at -24,-13
+                hook.Send(textBox.Handle, 0x202, unchecked((int)0xFFF3FFE8));
+                Assert.Equal(new[] { "Down 20,50 True", "Up 20,50 True", "Up -24,-13 True" }, seen);
             }
         }
 
