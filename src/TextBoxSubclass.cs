@@ -18,8 +18,8 @@ namespace SubClassTextBoxMouseUpTester
         public event MouseEventHandler MouseUp;
         public event MouseEventHandler MouseDown;
         //The Windows Messages we want intercepting
-        const int WM_MOUSEDOWN = 0x201;
-        const int WM_MOUSEUP = 0x202;
+        const int WM_LBUTTONDOWN = 0x201;
+        const int WM_LBUTTONUP = 0x202;
 
         #endregion
 
@@ -68,7 +68,7 @@ namespace SubClassTextBoxMouseUpTester
             ushort loword;
             ushort hiword;
 
-            if (m.Msg == WM_MOUSEDOWN)
+            if (m.Msg == WM_LBUTTONDOWN)
             {
                 // Only messages for the hooked text box are reported, with positions relative to
                 // its client area.
@@ -87,7 +87,7 @@ namespace SubClassTextBoxMouseUpTester
                     }
                 }
             }
-            else  if (m.Msg == WM_MOUSEUP)
+            else  if (m.Msg == WM_LBUTTONUP)
             {
                 if (m.HWnd == textBox.Handle)
                 {
